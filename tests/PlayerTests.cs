@@ -100,4 +100,105 @@ public class PlayerTests
         Assert.True(Find<Animator>("PuertaDerecha").GetBool("DesvanecimientoDerecho"));
         Assert.True(Find<Animator>("PuertaIzquierda").GetBool("DesvanecimientoIzquierda"));
     }
+
+    [Fact]
+    public void PlayerAtZeroHealthLoadsGameOverAndTheCameraStays()
+    {
+        Level();
+        GameObject player = Find("Player");
+        player.GetComponent<Player>().Set("hp", 1);
+        Engine.Step();
+        Transform camera = Find("Main Camera").transform;
+        Stand(-9, -7, 0, -1);
+        Engine.Step();
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(player == null);
+        Assert.Equal((-9f, -7f, -1f), (camera.position.x, camera.position.y, camera.position.z));
+        Assert.NotNull(Find("BotonClick"));
+    }
+
+    [Fact]
+    public void ChestKeyPadlockAndDoorOpenWithEInTurnAndATrapHurtsOnce()
+    {
+        Level();
+        Engine.Step();
+        AudioSource audio = Find<AudioSource>("Player");
+        Use(0, 0, 0, 1);
+        Use(47, 6.5f, 1, 0);
+        Assert.Null(audio.clip);
+        Assert.True(Find("CandadoNaranja").activeSelf);
+
+        Use(50, 5, 1, 0);
+        Assert.True(Find<Animator>("CofreIzquierdo").GetBool("Abrir"));
+        GameObject key = Find("LLaveNaranja(Clone)");
+        Assert.Equal((51f, 6.5f), (key.transform.position.x, key.transform.position.y));
+        Use(50, 6.5f, 1, 0);
+        Assert.True(key == null);
+        Assert.Equal("llave", audio.clip.name);
+        Use(47, 6.5f, 1, 0);
+        Assert.False(Find("CandadoNaranja").activeSelf);
+        Use(47, 9, 1, 0);
+        Assert.True(Find<Animator>("Superior").GetBool("Superior"));
+
+        Stand(-9, -7, 0, -1);
+        Engine.Step();
+        Assert.Equal(Color.red, Find<SpriteRenderer>("Player").color);
+        Engine.Run(1);
+        Assert.Equal(4, Health);
+    }
+
+    [Fact]
+    public void LockMessageShowsWithoutTheKeyOnlyAndClearsOnLeaving()
+    {
+        Level();
+        Engine.Step();
+        GameObject frame = Find("Marco");
+        TMPro.TextMeshProUGUI text = Find<TMPro.TextMeshProUGUI>("Texto");
+        Stand(12, 4, 0, -1);
+        Engine.Step();
+        Assert.True(frame.activeSelf);
+        Assert.Equal("La puerta del jefe necesita la llave maestra", text.text);
+        Stand(0, 0, 0, -1);
+        Assert.False(frame.activeSelf);
+        Assert.Equal("", text.text);
+
+        Find<Player>("Player").estadoAmarillo = true;
+        Stand(12, 4, 0, -1);
+        Engine.Step();
+        Assert.False(frame.activeSelf);
+    }
+
+    [Fact]
+    public void BossHealthAt600And300UnlocksTheRightThenTheLeftRoom()
+    {
+        Level();
+        Boss boss = Find<Boss>("Boss");
+        boss.hp = 1000;
+        Engine.Step();
+        GameObject right = Find("MarkerDerecho");
+        Assert.False(right.activeSelf);
+        boss.hp = 600;
+        Use(-7, 34, -1, 0);
+        Assert.True(right.activeSelf);
+        Assert.False(Find<Animator>("SalaIzquierdaBoss").GetBool("IzquierdaBoss"));
+        Use(7, 34, 1, 0);
+        Assert.True(Find<Animator>("SalaDerechaBoss").GetBool("DerechaBoss"));
+
+        boss.hp = 300;
+        Use(-7, 34, -1, 0);
+        Assert.True(Find("MarkerIzquierdo").activeSelf);
+        Assert.True(Find<Animator>("SalaIzquierdaBoss").GetBool("IzquierdaBoss"));
+        Stand(8, 31, 0, -1);
+        Engine.Step();
+        Assert.True(right == null);
+    }
+
+    [Fact]
+    public void TrapdoorLoadsItsScene()
+    {
+        Level();
+        Engine.Step();
+        Stand(20, -10, 0, -1);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+    }
 }

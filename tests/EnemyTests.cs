@@ -1,0 +1,87 @@
+// Bullets against enemies, the boss and walls; enemies dying, dropping keys and attacking.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Game;
+
+public class EnemyTests
+{
+    private static void Fire(int shots)
+    {
+        for (int i = 0; i < shots; i++)
+        {
+            Input.Click();
+            Engine.Run(0.3f);
+        }
+    }
+
+    [Fact]
+    public void PlayerBulletsHurtEnemiesAndTheBossAndDieOnWalls()
+    {
+        Level();
+        Engine.Step();
+        Stand(0, 0, 1, 0);
+        Fire(1);
+        Assert.Equal(1, Count("PlayerBullet(Clone)"));
+        Engine.Run(1);
+        Assert.Equal(0, Count("PlayerBullet(Clone)"));
+
+        EnemyHP shooter = Find("EnemigoTirador").transform.GetChild(0).GetComponent<EnemyHP>();
+        Stand(6, -4, 1, 0);
+        Fire(1);
+        Assert.Equal(4, shooter.hp);
+        Assert.Equal(0, Count("PlayerBullet(Clone)"));
+
+        Stand(0, 37.9f, 0, 1);
+        Fire(1);
+        Assert.Equal(399, Find<Boss>("Boss").hp);
+        Assert.Equal(0, Count("PlayerBullet(Clone)"));
+    }
+
+    [Fact]
+    public void EnemyShotDownDropsItsKeyOnceAndItsParentIsGone()
+    {
+        Level();
+        GameObject carrier = Find("EnemigoTirador");
+        GameObject second = Object.Instantiate(carrier, new Vector3(30, 30, 0), Quaternion.identity);
+        Engine.Step();
+        Stand(6, -4, 1, 0);
+        Fire(5);
+        Assert.True(carrier == null);
+        GameObject key = Find("LLaveMaestra(Clone)");
+        Assert.Equal((8f, -4f), (key.transform.position.x, key.transform.position.y));
+
+        Stand(28, 30, 1, 0);
+        Fire(5);
+        Assert.True(second == null);
+        Assert.Equal(1, Count("LLaveMaestra(Clone)"));
+    }
+
+    [Fact]
+    public void ShooterBulletsHurtThePlayerAndDieOnWalls()
+    {
+        Level();
+        Engine.Step();
+        Stand(8, -1, 0, -1);
+        Engine.Run(3.2f);
+        Assert.Equal(4, Health);
+
+        Find("Pared").transform.position = new Vector3(8, -1.3f, 0);
+        Engine.Run(3);
+        Assert.Equal(4, Health);
+    }
+
+    [Fact]
+    public void MeleeEnemySlashesAndFlashesThePlayer()
+    {
+        Level();
+        Engine.Step();
+        Vector3 enemy = Find("Enemigo").transform.position;
+        Stand(enemy.x + 0.5f, enemy.y, 0, -1);
+        Assert.True(Find<Animator>("Enemigo").GetBool("attack"));
+        Assert.Equal(4, Health);
+        Assert.Equal(Color.red, Find<SpriteRenderer>("Player").color);
+        Engine.Run(0.5f);
+        Assert.Equal(Color.white, Find<SpriteRenderer>("Player").color);
+    }
+}
