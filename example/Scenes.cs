@@ -55,10 +55,14 @@ public static class Scenes
         frame.SetActive(false);
         Make("Pared", 3, 0, "Wall").AddComponent<CircleCollider2D>();
 
-        // The boss: its root moves and finds the player, its child fights.
+        // The boss: its root moves and finds the player, its child fights. Bodies pass through each
+        // other here, so the A* agents stop where their solid colliders would meet instead; the
+        // boss walks at half the player's speed, so that the player can keep away from its volleys.
         GameObject bossRoot = Make("BossRoot", 0, 40);
         bossRoot.AddComponent<AIDestinationSetter>();
-        bossRoot.AddComponent<AIPath>();
+        AIPath bossPath = bossRoot.AddComponent<AIPath>();
+        bossPath.maxSpeed = 0.5f;
+        bossPath.endReachedDistance = 1.4f;
         bossRoot.AddComponent<BossAI>();
         Circle(bossRoot, 6, true);
         GameObject bossHud = Make("BossHealthBar", 0, 0);
@@ -126,7 +130,7 @@ public static class Scenes
         patroller.AddComponent<Rigidbody2D>();
         Circle(patroller, 3, true);
         patroller.AddComponent<AIDestinationSetter>();
-        patroller.AddComponent<AIPath>();
+        patroller.AddComponent<AIPath>().endReachedDistance = 0.9f;
         GameObject enemy = Make("Enemigo", 0, 0, "Enemy", patroller.transform);
         Circle(enemy, 0.5f, false);
         Circle(enemy, 0.7f, true);
@@ -137,7 +141,7 @@ public static class Scenes
         enemy.AddComponent<EnemyHP>();
         enemy.AddComponent<EnemyGreenKey>().Set("prefabKey", Inactive(Interactable("LLaveVerde", 0, 0, false)));
         GameObject detector = Make("Detector", 0, 0, "Untagged", patroller.transform);
-        Circle(detector, 0.3f, true);
+        Circle(detector, 0.7f, true);
         detector.AddComponent<PatrolPointDetector>().Set("tagPatrolPoint", "PuntoPatrulla");
         var points = new[] { Make("PuntoPatrulla", -8, 3, "PuntoPatrulla"), Make("PuntoPatrulla", -8, -3, "PuntoPatrulla") };
         patroller.AddComponent<EnemyPatrol>().Set("patrolPoints", points.Select(p => Circle(p, 0.3f, true).transform).ToArray());

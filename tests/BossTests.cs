@@ -13,16 +13,16 @@ public class BossTests
         Engine.Step();
         Transform enemy = Find("EnemigoPatrulla").transform;
         Transform sprite = Find("Enemigo").transform;
-        Engine.Run(3);
-        Assert.Equal(2.8f, enemy.position.y, 1);
+        Engine.Run(2.5f);
+        Assert.Equal(2.1f, enemy.position.y, 1);
         Engine.Run(0.3f);
-        Assert.Equal(2.8f, enemy.position.y, 1);
+        Assert.Equal(2.1f, enemy.position.y, 1);
         Engine.Run(1);
-        Assert.InRange(enemy.position.y, 1.5f, 2.5f);
+        Assert.InRange(enemy.position.y, 0.9f, 1.7f);
 
         Stand(-10.5f, enemy.position.y, 0, -1);
         Engine.Run(0.5f);
-        Assert.InRange(enemy.position.x, -8.6f, -8.2f);
+        Assert.InRange(enemy.position.x, -8.6f, -8.4f);
         Assert.Equal(-1, sprite.localScale.x);
 
         Stand(0, 0, 0, -1);
@@ -43,7 +43,7 @@ public class BossTests
         Stand(-3, 35, 0, -1);
         Assert.True(Find("BossHealthBar").activeSelf);
         Engine.Run(1);
-        Assert.InRange(root.transform.position.y, 39, 39.5f);
+        Assert.InRange(root.transform.position.y, 39.3f, 39.7f);
         Assert.Equal(-1, boss.transform.localScale.x);
         Engine.Run(2.5f);
         Assert.True(Health < 1000);
