@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -73,7 +74,7 @@ public static class Program
         {
             foreach (GameObject obj in Engine.Objects.Where(o => o.activeInHierarchy))
             {
-                Console.WriteLine($"  {obj.name} [{obj.tag}] {(Vector2)obj.transform.position}");
+                Console.WriteLine($"  {obj.name} [{obj.tag}] {(Vector2)obj.transform.position} {obj.GetComponent<TextMeshProUGUI>()?.text}".TrimEnd());
             }
         }
         return true;
