@@ -58,17 +58,25 @@ public class EnemyTests
     }
 
     [Fact]
-    public void ShooterBulletsHurtThePlayerAndDieOnWalls()
+    public void ShooterBulletsComeEveryHalfSecondHurtThePlayerDieOnWallsAndExpire()
     {
         Level();
         Engine.Step();
         Stand(8, -1, 0, -1);
-        Engine.Run(3.2f);
+        Engine.Run(0.9f);
+        Assert.Equal(2, Count("EnemyBullet(Clone)"));
+        Engine.Run(2.3f);
         Assert.Equal(4, Health);
 
         Find("Pared").transform.position = new Vector3(8, -1.3f, 0);
         Engine.Run(3);
         Assert.Equal(4, Health);
+
+        Find("Pared").transform.position = new Vector3(3, 0, 0);
+        Stand(30, 30, 0, -1);
+        Assert.True(Count("EnemyBullet(Clone)") > 0);
+        Engine.Run(10.5f);
+        Assert.Equal(0, Count("EnemyBullet(Clone)"));
     }
 
     [Fact]
