@@ -68,11 +68,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2}, {z:F2})";
-        }
     }
 
     public struct Quaternion
@@ -84,11 +79,6 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z)
         {
             return new Quaternion { angle = z };
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return new Vector3(0, 0, angle); }
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(0, 0, a.angle + b.angle);

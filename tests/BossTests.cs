@@ -28,8 +28,9 @@ public class BossTests
         Stand(0, 0, 0, -1);
         Engine.Run(0.5f);
         Assert.Equal(1, sprite.localScale.x);
-        Assert.Equal("PuntoPatrulla", enemy.GetComponent<AIDestinationSetter>().target.tag);
-        Assert.Equal(-3, enemy.GetComponent<AIDestinationSetter>().target.position.y);
+        Transform target = enemy.GetComponent<AIDestinationSetter>().target;
+        Assert.True(target.CompareTag("PuntoPatrulla"));
+        Assert.Equal(-3, target.position.y);
     }
 
     [Fact]
