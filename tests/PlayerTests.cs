@@ -135,6 +135,7 @@ public class PlayerTests
         Use(50, 6.5f, 1, 0);
         Assert.True(key == null);
         Assert.Equal("llave", audio.clip.name);
+        Assert.Equal(1, Count("Guardia(Clone)"));
         Use(47, 6.5f, 1, 0);
         Assert.False(Find("CandadoNaranja").activeSelf);
         Use(47, 9, 1, 0);
