@@ -46,19 +46,19 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
             {
                 if (started.Add(behaviour))
                 {
                     Send(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in Behaviours().Where(started.Contains))
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(started.Contains))
             {
                 Send(behaviour, "FixedUpdate");
             }
             Physics2D.Step();
-            foreach (MonoBehaviour behaviour in Behaviours().Where(started.Contains))
+            foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(started.Contains))
             {
                 Send(behaviour, "Update");
             }
@@ -86,9 +86,13 @@ namespace UnityEngine
             }
         }
 
-        private static List<MonoBehaviour> Behaviours()
+        /// <summary>
+        /// The components of that type on live objects, taken now, so that the caller may change
+        /// the scene while it goes through them.
+        /// </summary>
+        internal static List<T> Live<T>() where T : Component
         {
-            return objects.Where(o => o.IsLive).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return objects.Where(o => o.IsLive).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
         /// <summary>

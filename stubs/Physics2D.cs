@@ -99,23 +99,18 @@ namespace UnityEngine
         /// </summary>
         internal static Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
-        private static List<Collider2D> Colliders()
-        {
-            return Engine.objects.Where(o => o.IsLive).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
-        }
-
         public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask)
         {
-            return Colliders().FirstOrDefault(c => (layerMask.value & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
+            return Engine.Live<Collider2D>().FirstOrDefault(c => (layerMask.value & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
         }
 
         internal static void Step()
         {
-            foreach (Rigidbody2D body in Engine.objects.Where(o => o.IsLive).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>())
             {
                 body.Step();
             }
-            List<Collider2D> colliders = Colliders();
+            List<Collider2D> colliders = Engine.Live<Collider2D>();
             var touching = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < colliders.Count; i++)
             {
