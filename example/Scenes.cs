@@ -17,8 +17,6 @@ public static class Scenes
     public static void Open(int index)
     {
         Engine.Reset();
-        EnemyGreenKey.keySpawned = false;
-        EnemyMasterKey.keySpawned = false;
         SceneManager.sceneLoaded += (scene, mode) => Build(scene.buildIndex);
         SceneManager.LoadScene(index);
         Engine.Step();

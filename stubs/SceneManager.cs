@@ -12,18 +12,21 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex;
+        public int handle;
     }
 
     public static class SceneManager
     {
         private static int activeIndex;
         private static int pendingIndex = -1;
+        // Each load of a scene gets a handle of its own, never reused, as in Unity.
+        private static int loads;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene()
         {
-            return new Scene { buildIndex = activeIndex };
+            return new Scene { buildIndex = activeIndex, handle = loads };
         }
 
         /// <summary>
@@ -43,6 +46,7 @@ namespace UnityEngine.SceneManagement
             }
             activeIndex = pendingIndex;
             pendingIndex = -1;
+            loads++;
             Engine.Clear();
             Debug.Log("scene " + activeIndex);
             sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);

@@ -1,6 +1,7 @@
 // Bullets against enemies, the boss and walls; enemies dying, dropping keys and attacking.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static Game;
 
@@ -55,6 +56,16 @@ public class EnemyTests
         Fire(5);
         Assert.True(second == null);
         Assert.Equal(1, Count("LLaveMaestra(Clone)"));
+
+        // A new game loads the level again, and its carriers drop their keys again.
+        Find<EnemyHP>("Enemigo").TakeDamage(5);
+        SceneManager.LoadScene(1);
+        Engine.Run(0.04f);
+        Find("EnemigoTirador").transform.GetChild(0).GetComponent<EnemyHP>().TakeDamage(5);
+        Find<EnemyHP>("Enemigo").TakeDamage(5);
+        Engine.Step();
+        Assert.Equal(1, Count("LLaveMaestra(Clone)"));
+        Assert.Equal(1, Count("LLaveVerde(Clone)"));
     }
 
     [Fact]
