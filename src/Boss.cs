@@ -69,7 +69,7 @@ public class Boss : MonoBehaviour
         // one volley coroutine going at a time.
         if (hp > minHPStateChange && !isRunningShoot)
         {
-            StartCoroutine(ShootNormal());
+            StartCoroutine("ShootNormal");
         }
 
         // cont moves past zero the first time, so the enrage phase starts only once.
@@ -150,7 +150,7 @@ public class Boss : MonoBehaviour
     private IEnumerator Enraging()
     {
         isEnraging = true;
-        StopCoroutine(ShootNormal());
+        StopCoroutine("ShootNormal");
         // The collider acts as a trigger while enraging and goes back to solid once the spiral
         // starts.
         GetComponent<Collider2D>().isTrigger = true;
@@ -168,12 +168,12 @@ public class Boss : MonoBehaviour
         if (!isShootSpiral)
         {
             GetComponent<Collider2D>().isTrigger = false;
-            StartCoroutine(ShootSpiral());
+            StartCoroutine("ShootSpiral");
             velocity = 10;
         }
         if (!isShootSpiralInverse)
         {
-            StartCoroutine(ShootSpiralInverse());
+            StartCoroutine("ShootSpiralInverse");
             velocity = 10;
         }
         
@@ -193,7 +193,8 @@ public class Boss : MonoBehaviour
             exit[0].SetActive(true);
             exit[1].SetActive(true);
             guiHP.SetActive(false);
-            StopCoroutine(ShootSpiral());
+            StopCoroutine("ShootSpiral");
+            StopCoroutine("ShootSpiralInverse");
             yield return new WaitForSeconds(5f);
             Debug.Log("asdasdasd");
             // Destroys the parent object, so the boss has to sit under a parent.

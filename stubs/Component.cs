@@ -2,6 +2,7 @@
 // the object tree, coroutines, and positions and rotations about z through the parent chain.
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -70,9 +71,29 @@ namespace UnityEngine
             return coroutine;
         }
 
+        /// <summary>
+        /// Starts the behaviour's coroutine method of that name, which StopCoroutine can then stop
+        /// by name.
+        /// </summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine coroutine = StartCoroutine((IEnumerator)method.Invoke(this, null));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
         public void StopCoroutine(IEnumerator routine)
         {
             Engine.coroutines.RemoveAll(c => c.routine == routine);
+        }
+
+        /// <summary>
+        /// Stops every coroutine of this behaviour that was started by that method name.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this) && c.methodName == methodName);
         }
     }
 
@@ -80,6 +101,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal double due;
     }
 

@@ -63,8 +63,10 @@ public class BossTests
         Assert.True(boss.GetComponent<Animator>().GetBool("death"));
         Assert.True(Find("SalidaIzquierda").activeSelf && Find("SalidaDerecha").activeSelf);
         Assert.False(Find("BossHealthBar").activeSelf);
+        int spiralShots = Count("BossBulletSpiral(Clone)");
         Engine.Run(4.9f);
         Assert.False(root == null);
+        Assert.InRange(Count("BossBulletSpiral(Clone)"), 0, spiralShots);
         Engine.Run(0.2f);
         Assert.True(root == null);
     }
