@@ -133,7 +133,7 @@ public class Boss : MonoBehaviour
 
         while (true)
         {
-            for (int i = 0; i < 360;)
+            for (int i = 0; i > -360;)
             {
                 Instantiate(prefabSpiralShot, transform.position, Quaternion.Euler(0,0, i + 1));
                 yield return new WaitForSeconds(0.1f);
