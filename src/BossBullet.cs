@@ -51,7 +51,7 @@ public class BossBullet : MonoBehaviour
 
     private void Destroy()
     {
-        timer += 1 * Time.deltaTime;
+        timer += Time.deltaTime;
 
         // Destroyed after 10 seconds so stray shots do not pile up.
         if(timer >= 10)

@@ -32,7 +32,7 @@ public class BossBulletSpiral : MonoBehaviour
 
     private void Destroy()
     {
-        timer += 1 * Time.deltaTime;
+        timer += Time.deltaTime;
 
         if (timer >= 10)
         {

@@ -39,7 +39,7 @@ public class EnemyBullet : MonoBehaviour
 
     private void DestroyBullet()
     {
-        timer += 1 * Time.deltaTime;
+        timer += Time.deltaTime;
 
         // Removed after 10 seconds in case it never hits anything.
         if (timer >= 10)

@@ -26,7 +26,7 @@ public class Gun : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // Spawns at child 0 with no rotation; the bullet prefab has to set its own direction.
-            Instantiate(bulletPrefab, transform.GetChild(0).transform.position, Quaternion.identity);
+            Instantiate(bulletPrefab, transform.GetChild(0).position, Quaternion.identity);
         }
     }
 

@@ -134,7 +134,7 @@ public class Player : MonoBehaviour
     private void FixedUpdate()
     {
         // Input is normalized so diagonals are not faster; h = 1, v = 1 gives length 1, not 1.41.
-        playerRb.MovePosition((Vector2)playerRb.position + new Vector2(h, v).normalized * speed * Time.fixedDeltaTime);
+        playerRb.MovePosition(playerRb.position + new Vector2(h, v).normalized * speed * Time.fixedDeltaTime);
     }
 
     private void Movement()
