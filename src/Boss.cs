@@ -156,8 +156,7 @@ public class Boss : MonoBehaviour
         GetComponent<Collider2D>().isTrigger = true;
         anim.SetTrigger("enrage");
 
-        int cont = 20;
-        for (int i = 0; i < cont; i++)
+        for (int i = 0; i < 20; i++)
         {
             sR.color = Color.green;
             yield return new WaitForSeconds(0.2f);
