@@ -31,9 +31,7 @@ public class Rotate : MonoBehaviour
         float AngleRad = Mathf.Atan2(direc.y, direc.x);
         // Atan2 angle in degrees shifted by -90 so a sprite facing up aligns; cursor straight
         // right gives 0 - 90 = -90.
-        float Angle = (180 / Mathf.PI) * AngleRad - 90f;
-
-        return Angle;
+        return Mathf.Rad2Deg * AngleRad - 90f;
     }
 
 }

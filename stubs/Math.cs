@@ -95,6 +95,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = MathF.PI;
+        public const float Rad2Deg = 180f / MathF.PI;
 
         public static float Atan2(float y, float x)
         {
