@@ -6,13 +6,13 @@ using UnityEngine;
 public class EnemyHP : MonoBehaviour
 {
     public int hp=5;
-    private EnemyGreenKey enemGreenKey;
+    private EnemyGreenKey enemyGreenKey;
     private EnemyMasterKey enemyMasterKey;
     
     // Start is called before the first frame update
     void Start()
     {
-        enemGreenKey = GetComponent<EnemyGreenKey>();
+        enemyGreenKey = GetComponent<EnemyGreenKey>();
         enemyMasterKey = GetComponent<EnemyMasterKey>();
         
     }
@@ -30,9 +30,9 @@ public class EnemyHP : MonoBehaviour
         // Checks for exactly zero, so damage that pushes hp below zero does not trigger death.
         if (hp == 0)
         {
-            if (enemGreenKey != null)
+            if (enemyGreenKey != null)
             {
-                enemGreenKey.SpawnKey();
+                enemyGreenKey.SpawnKey();
             }
 
             if (enemyMasterKey != null)

@@ -9,14 +9,14 @@ public class Gun : MonoBehaviour
     private GameObject bulletPrefab;
 
 
-    private Rotate rotateScrp;
+    private Rotate rotateScr;
     private SpriteRenderer sR;
     // Update is called once per frame
     void Update()
     {
         Shoot();
         // These references are fetched again every frame; Rotate has to be on a parent object.
-        rotateScrp = GetComponentInParent<Rotate>();
+        rotateScr = GetComponentInParent<Rotate>();
         sR = GetComponent<SpriteRenderer>();
         FlipY();
     }
@@ -35,7 +35,7 @@ public class Gun : MonoBehaviour
         
         // A negative x direction means the gun points left, so the sprite is flipped to stay
         // upright.
-        if (rotateScrp.direc.x <0)
+        if (rotateScr.direc.x <0)
         {
             sR.flipY = true;
             
