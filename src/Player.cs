@@ -31,7 +31,7 @@ public class Player : MonoBehaviour
     GameObject CandadoNaranja;
     GameObject CandadoDorado;
 
-    AudioSource ao;
+    AudioSource audioSource;
 
     /// <summary>
     /// One flag per trap tag; each trap damages the player only once per scene.
@@ -116,7 +116,7 @@ public class Player : MonoBehaviour
         CandadoVerde = GameObject.FindGameObjectWithTag("CandadoVerde");
         CandadoNaranja = GameObject.FindGameObjectWithTag("CandadoNaranja");
         CandadoDorado = GameObject.FindGameObjectWithTag("CandadoDorado");
-        ao = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 
         // Health bar maximum is taken from the inspector hp at start.
         healthBar.SetMaxHealth(hp);
@@ -174,8 +174,8 @@ public class Player : MonoBehaviour
             {
                 GameObject.FindGameObjectWithTag("CofreIzquierdo").GetComponent<Animator>().SetTrigger("Abrir");
 
-                ao.clip = audios[2];
-                ao.Play();
+                audioSource.clip = audios[2];
+                audioSource.Play();
 
                 // Fixed world position; moving the chest in the scene will not move the dropped
                 // key.
@@ -186,8 +186,8 @@ public class Player : MonoBehaviour
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 // Picking up a key both unlocks its padlock and arms a door flag consumed when
                 // that door opens.
@@ -201,8 +201,8 @@ public class Player : MonoBehaviour
             {
                 GameObject.FindGameObjectWithTag("CofreRecursos").GetComponent<Animator>().SetTrigger("Abrir");
 
-                ao.clip = audios[2];
-                ao.Play();
+                audioSource.clip = audios[2];
+                audioSource.Play();
 
                 Instantiate(LLaveAzulPrefab, new Vector3(-26.5f, 7.5f, 0), Quaternion.identity);
                 estadocofreRecursos = true;
@@ -211,8 +211,8 @@ public class Player : MonoBehaviour
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 estadoAzul = true;
                 estadoCelda = true;
@@ -225,15 +225,15 @@ public class Player : MonoBehaviour
                 // Padlocks are found by tag in Start, so each must exist and be active at scene
                 // load.
                 CandadoAzul.SetActive(false);
-                ao.clip = audios[6];
-                ao.Play();
+                audioSource.clip = audios[6];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Celda") && estadoCelda)
             {
                 GameObject.FindGameObjectWithTag("Celda").GetComponent<Animator>().SetTrigger("Celda");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
 
                 // Clearing the flag keeps the cell from triggering again.
                 estadoCelda = false;
@@ -244,8 +244,8 @@ public class Player : MonoBehaviour
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 estadoRojo = true;
                 estadoInferior = true;
@@ -255,30 +255,30 @@ public class Player : MonoBehaviour
             else if (Input.GetKeyDown(KeyCode.E) && estadoRojo && coll.CompareTag("CandadoRojo"))
             {
                 CandadoRojo.SetActive(false);
-                ao.clip = audios[6];
-                ao.Play();
+                audioSource.clip = audios[6];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Inferior") && estadoInferior)
             {
                 GameObject.FindGameObjectWithTag("Inferior").GetComponent<Animator>().SetTrigger("Inferior");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
 
                 estadoInferior = false;
             }
             else if (Input.GetKeyDown(KeyCode.E) && estadoNaranja && coll.CompareTag("CandadoNaranja"))
             {
                 CandadoNaranja.SetActive(false);
-                ao.clip = audios[6];
-                ao.Play();
+                audioSource.clip = audios[6];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("CofreDerecho") && !estadocofreDerecho)
             {
                 GameObject.FindGameObjectWithTag("CofreDerecho").GetComponent<Animator>().SetTrigger("Abrir");
 
-                ao.clip = audios[1];
-                ao.Play();
+                audioSource.clip = audios[1];
+                audioSource.Play();
 
                 Instantiate(MedicinaPrefab, new Vector3(55.5f, 5.5f, 0), Quaternion.identity);
                 estadocofreDerecho = true;
@@ -287,8 +287,8 @@ public class Player : MonoBehaviour
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 estadomedicina = true;
 
@@ -299,14 +299,14 @@ public class Player : MonoBehaviour
 
                 GameObject.FindGameObjectWithTag("Recursos").GetComponent<Animator>().SetTrigger("Recursos");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("LLaveVerde"))
             {
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 estadoVerde = true;
                 estadoCofre = true;
@@ -314,15 +314,15 @@ public class Player : MonoBehaviour
             else if (Input.GetKeyDown(KeyCode.E) && estadoVerde && coll.CompareTag("CandadoVerde"))
             {
                 CandadoVerde.SetActive(false);
-                ao.clip = audios[6];
-                ao.Play();
+                audioSource.clip = audios[6];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Cofres") && estadoCofre)
             {
                 GameObject.FindGameObjectWithTag("Cofres").GetComponent<Animator>().SetTrigger("Cofres");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
 
                 estadoCofre = false;
             }
@@ -330,8 +330,8 @@ public class Player : MonoBehaviour
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[4];
-                ao.Play();
+                audioSource.clip = audios[4];
+                audioSource.Play();
 
                 estadoAmarillo = true;
                 estadoboss = true;
@@ -339,22 +339,22 @@ public class Player : MonoBehaviour
             else if (Input.GetKeyDown(KeyCode.E) && estadoAmarillo && coll.CompareTag("CandadoDorado"))
             {
                 CandadoDorado.SetActive(false);
-                ao.clip = audios[6];
-                ao.Play();
+                audioSource.clip = audios[6];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Trampilla"))
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[7];
-                ao.Play();
+                audioSource.clip = audios[7];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Libro"))
             {
 
                 Destroy(coll.gameObject);
-                ao.clip = audios[3];
-                ao.Play();
+                audioSource.clip = audios[3];
+                audioSource.Play();
 
                 estadolibro = true;
 
@@ -365,43 +365,43 @@ public class Player : MonoBehaviour
 
                 GameObject.FindGameObjectWithTag("SuperiorPermiso").GetComponent<Animator>().SetTrigger("PermisoSuperior");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("Superior") && estadoSuperior)
             {
                 GameObject.FindGameObjectWithTag("Superior").GetComponent<Animator>().SetTrigger("Superior");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
 
                 estadoSuperior = false;
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("SalaIzquierdaBoss") && estadoIzquierda) {
                 GameObject.FindGameObjectWithTag("SalaIzquierdaBoss").GetComponent<Animator>().SetTrigger("IzquierdaBoss");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("SalaDerechaBoss") && estadoDerecho) {
                 GameObject.FindGameObjectWithTag("SalaDerechaBoss").GetComponent<Animator>().SetTrigger("DerechaBoss");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("CofreMunicionIzquierdo") && !estadocofreMunicionIzquierda) {
                 GameObject.FindGameObjectWithTag("CofreMunicionIzquierdo").GetComponent<Animator>().SetTrigger("Municion");
 
-                ao.clip = audios[2];
-                ao.Play();
+                audioSource.clip = audios[2];
+                audioSource.Play();
 
                 estadocofreMunicionIzquierda = true;
             }
             else if (Input.GetKeyDown(KeyCode.E) && coll.CompareTag("CofreMunicionDerecho") && !estadocofreMunicionDerecha) {
                 GameObject.FindGameObjectWithTag("CofreMunicionDerecho").GetComponent<Animator>().SetTrigger("Municion");
 
-                ao.clip = audios[2];
-                ao.Play();
+                audioSource.clip = audios[2];
+                audioSource.Play();
 
                 estadocofreMunicionDerecha = true;
             }
@@ -409,8 +409,8 @@ public class Player : MonoBehaviour
             {
                 GameObject.FindGameObjectWithTag("PuertaBoss").GetComponent<Animator>().SetTrigger("Boss");
 
-                ao.clip = audios[0];
-                ao.Play();
+                audioSource.clip = audios[0];
+                audioSource.Play();
 
                 estadoboss = false;
             }
@@ -449,72 +449,72 @@ public class Player : MonoBehaviour
                 // Traps hit on overlap alone, without pressing E.
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa = false;
             }
             else if (coll.CompareTag("Trampa2") && estadoTrampa2) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa2 = false;
             }
             else if (coll.CompareTag("Trampa3") && estadoTrampa3) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa3 = false;           
             }
             else if (coll.CompareTag("Trampa4") && estadoTrampa4) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa4 = false;
             }
             else if (coll.CompareTag("Trampa5") && estadoTrampa5) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa5 = false;
             }
             else if (coll.CompareTag("Trampa6") && estadoTrampa6) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa6 = false;
                 
             }
             else if (coll.CompareTag("Trampa7") && estadoTrampa7) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa7 = false;
             }
             else if (coll.CompareTag("Trampa8") && estadoTrampa8) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa8 = false;
             }
             else if (coll.CompareTag("Trampa9") && estadoTrampa9) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa9 = false;
             }
             else if (coll.CompareTag("Trampa10") && estadoTrampa10) {
                 TakeDamage(1);
                 StartCoroutine(Daño());
-                ao.clip = audios[5];
-                ao.Play();
+                audioSource.clip = audios[5];
+                audioSource.Play();
                 estadoTrampa10 = false;
             }
         }
