@@ -34,7 +34,7 @@ public class BossBullet : MonoBehaviour
         // dir is normalized, so speed depends only on velocity, and the movement is in world
         // space.
         transform.Translate(dir.normalized * velocity * Time.deltaTime, Space.World);
-        Destroy();
+        DestroyBullet();
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -49,7 +49,7 @@ public class BossBullet : MonoBehaviour
         
     }
 
-    private void Destroy()
+    private void DestroyBullet()
     {
         timer += Time.deltaTime;
 

@@ -27,10 +27,10 @@ public class BossBulletSpiral : MonoBehaviour
     {
         // Uses local space, so the z rotation given by the boss decides the direction.
         transform.Translate(Vector3.right * velocity * Time.deltaTime);
-        Destroy();
+        DestroyBullet();
     }
 
-    private void Destroy()
+    private void DestroyBullet()
     {
         timer += Time.deltaTime;
 
